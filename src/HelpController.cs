@@ -1,0 +1,72 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class HelpController : MonoBehaviour
+{
+    public GameObject RaceHelp;
+    public GameObject ExcavatorModeSwitchHelp;
+    public GameObject ExGearBoxHelp;
+    public GameObject TruckGearBoxHelp;
+    public GameObject AboutDirtHelp;
+	
+	
+	public GamePlayController gPController;
+	
+	// Use this for initialization
+	public virtual void  Start (){
+		
+		
+		RaceHelp.SetActive(false);
+		ExcavatorModeSwitchHelp.SetActive(false);
+		ExGearBoxHelp.SetActive(false);
+		TruckGearBoxHelp.SetActive(false);
+		AboutDirtHelp.SetActive(false);
+		
+	}
+	
+	public virtual void  FirstTimeShowObjectiveHelp (){
+		
+		gPController.FirstTimeShowObjective();
+		
+	}
+	
+	
+	public virtual void  RaceButton (){
+		
+		
+		FirstTimeShowObjectiveHelp();
+		
+		RaceHelp.SetActive(false);
+	}
+	
+	
+	public virtual void  ExcavatorModeSwitchButton (){
+		ExcavatorModeSwitchHelp.SetActive(false);
+		
+		
+	}
+	
+	
+	public virtual void  ExGearBoxButton (){
+		ExGearBoxHelp.SetActive(false);
+	}
+	
+	
+	public virtual void  TruckGearBoxButton (){
+		TruckGearBoxHelp.SetActive(false);
+	}
+	
+	
+	public virtual void  AboutDirtButton (){
+		AboutDirtHelp.SetActive(false);
+		
+	}
+	
+	
+	
+	
+    	public void Main (){
+	}
+	
+}
