@@ -398,11 +398,9 @@ public class JobTests
 	public void DestinationPoint_TheCarStoppedInItForTwoSecondsBringsTheDialogue_LeavingHidesIt ()
 	{
 		Level(1);
-		Play("set Excavator velocity 0,0,2", "enter DestinationPoint ExcavatorBody", "wait 3");
+		Play("enter DestinationPoint ExcavatorBody", "wait 1.5", "set Excavator velocity 0,0,2", "wait 0.2", "set Excavator velocity 0,0,0", "wait 1.9");
 		Assert.Equal("Dialogue: hidden", Show("Dialogue"));
-		Play("set Excavator velocity 0,0,0", "wait 2");
-		Assert.Equal("Dialogue: hidden", Show("Dialogue"));
-		Play("wait 0.2");
+		Play("wait 0.3");
 		Assert.Equal("Dialogue: shown", Show("Dialogue"));
 		Play("exit DestinationPoint ExcavatorBody");
 		Assert.Equal("Dialogue: hidden", Show("Dialogue"));
