@@ -64,12 +64,13 @@ public static class Player
 				member.set(member.type == typeof(Vector3) ? ParseVector(word[3]) : Convert.ChangeType(word[3], member.type, CultureInfo.InvariantCulture));
 				break;
 			case "enter":
-				touching.Add((Named(word[1]), Named(word[2])));
-				Trigger(Named(word[1]), "OnTriggerEnter", Named(word[2]));
-				break;
 			case "exit":
-				touching.Remove((Named(word[1]), Named(word[2])));
-				Trigger(Named(word[1]), "OnTriggerExit", Named(word[2]));
+				var pair = (a: Named(word[1]), b: Named(word[2]));
+				if (word[0] == "enter")
+					touching.Add(pair);
+				else
+					touching.Remove(pair);
+				Trigger(pair.a, word[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", pair.b);
 				break;
 			case "wait":
 				for (int frames = (int)Math.Round(float.Parse(word[1], CultureInfo.InvariantCulture) / Time.frame); frames > 0; frames--)
