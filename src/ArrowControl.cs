@@ -25,8 +25,7 @@ public class ArrowControl : MonoBehaviour
 	
 	public virtual void  Update (){
 
-        bool pressed = true;
-        if (Pressed == pressed)
+        if (Pressed)
 		{
 			if(DestinValue<0)
 			{

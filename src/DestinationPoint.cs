@@ -21,8 +21,7 @@ public class DestinationPoint : MonoBehaviour
 	// Update is called once per frame
 	public virtual void  Update (){
 
-        bool reached = true;
-        if (Reached == reached)
+        if (Reached)
 		return;
 		if(ZeroSpeedTime>2)
 		{

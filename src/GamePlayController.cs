@@ -370,9 +370,8 @@ public class GamePlayController : MonoBehaviour
 	public virtual void JustDiggingGameInComplete() 
 	{
 		GameCompleteText.SetActive(true);
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		if ( currentlevelStatus.NOOFDIGING == 1 )
 			((Text)GameCompleteText.GetComponent(typeof(Text))).text = (currentlevelStatus.NOOFDIGING).ToString() + " Task Remaining";
@@ -389,9 +388,8 @@ public class GamePlayController : MonoBehaviour
 	public virtual void GameInComplete() 
 	{
 		GameCompleteText.SetActive(true);
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		if ( currentlevelStatus.NOOFDIGING == 1 )
 			((Text)GameCompleteText.GetComponent(typeof(Text))).text = (currentlevelStatus.NOOFDIGING).ToString() + " Task Remaining";
@@ -412,9 +410,8 @@ public class GamePlayController : MonoBehaviour
 		isCompleted = true;
 		if ( PlayerPrefs.GetInt( "ShowHelp" ) == 0 )
 			PlayerPrefs.SetInt( "ShowHelp", 1 );
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Well Done";
 		GameCompleteText.SetActive(true);
@@ -425,13 +422,13 @@ public class GamePlayController : MonoBehaviour
 	{
 		GameCompleteText.SetActive(false);
 		GameCompleteController.SetActive(true);
-		int a = PlayerPrefs.GetInt("levelLockFrom");
-		a++;
+		int levelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
+		levelLockFrom++;
 		
-		if ( a > 10 )
-			a = 10;
+		if ( levelLockFrom > 10 )
+			levelLockFrom = 10;
 			
-		PlayerPrefs.SetInt("levelLockFrom", a);
+		PlayerPrefs.SetInt("levelLockFrom", levelLockFrom);
 		GameConstants.LevelLockFrom = PlayerPrefs.GetInt("levelLockFrom");
 		Time.timeScale = 0.00001f;
 		Debug.Log("LevelLockFrom "+GameConstants.LevelLockFrom);
@@ -443,9 +440,8 @@ public class GamePlayController : MonoBehaviour
 		if ( PlayerPrefs.GetInt( "ShowHelp" ) == 0 )
 			PlayerPrefs.SetInt( "ShowHelp", 1 );
 		isGameOver = true;
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Level Failed";
 		GameCompleteText.SetActive(true);
@@ -465,9 +461,8 @@ public class GamePlayController : MonoBehaviour
 		if ( PlayerPrefs.GetInt( "ShowHelp" ) == 0 )
 			PlayerPrefs.SetInt( "ShowHelp", 1 );
 		isGameOver = true;
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Time's Up";
 		GameCompleteText.SetActive(true);
@@ -552,7 +547,6 @@ public class GamePlayController : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update () 
 	{
-		bool cb = true;
 		if ( GameTime.SetTime <= 0 && isGameOver == false )
 			TimesUp();
 		else
@@ -620,7 +614,7 @@ public class GamePlayController : MonoBehaviour
 					}
 				}
 			}
-			if(ExcavatorBody.GetComponent<Animator>().GetBool("DirLoad") == cb)
+			if(ExcavatorBody.GetComponent<Animator>().GetBool("DirLoad"))
 			{
 				time = time + Time.deltaTime;
 			}
@@ -630,9 +624,8 @@ public class GamePlayController : MonoBehaviour
 	public virtual void WasteDirt() 
 	{
 		GameCompleteText.SetActive(true);
-		float tempvar = 0;
 		Quaternion temp = MainCamera.transform.rotation;
-		temp.y = tempvar;
+		temp.y = 0;
 		MainCamera.transform.rotation = temp;
 		if ( currentlevelStatus.NOOFDIGING == 1 )
 			((Text)GameCompleteText.GetComponent(typeof(Text))).text = "Waste Dirt "+(currentlevelStatus.NOOFDIGING).ToString() + " Task Remaining";
