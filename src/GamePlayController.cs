@@ -255,13 +255,13 @@ public class GamePlayController : MonoBehaviour
 		}
 	}
 
-	public virtual void ControllerHandler(object isEnabling) 
+	public virtual void ControllerHandler(bool isEnabling) 
 	{
-		DriveGearBox.SetActive(!System.Convert.ToBoolean(isEnabling));
+		DriveGearBox.SetActive(!isEnabling);
 		if ( isTruckDriveModeEnabled == true )
-			TruckGearBox.SetActive(System.Convert.ToBoolean(isEnabling));
+			TruckGearBox.SetActive(isEnabling);
 		else
-			ExcavatorGearBox.SetActive(System.Convert.ToBoolean(isEnabling));
+			ExcavatorGearBox.SetActive(isEnabling);
 	}
 
 	public virtual void LoadDirt() 

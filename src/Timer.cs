@@ -14,7 +14,7 @@ public class Timer : MonoBehaviour
     private float oldTimer;
     public Timer()
     {
-        this.SetTime = (float)70;
+        this.SetTime = 70;
     }
     public virtual void Start()
     {
@@ -28,11 +28,11 @@ public class Timer : MonoBehaviour
         if (this.SetTime > 0) {
             string minutes = UnityBuiltins.parseInt(this.SetTime / 60).ToString();
             string seconds;
-            if ((this.SetTime - (float)(UnityBuiltins.parseInt(minutes) * 60)) <= 10.0f) {
-                seconds = RuntimeServices.op_Addition("0", UnityBuiltins.parseInt(this.SetTime - (float)(UnityBuiltins.parseInt(minutes) * 60)).ToString());
+            if ((this.SetTime - UnityBuiltins.parseInt(minutes) * 60) <= 10.0f) {
+                seconds = RuntimeServices.op_Addition("0", UnityBuiltins.parseInt(this.SetTime - UnityBuiltins.parseInt(minutes) * 60).ToString());
             }
             else {
-                seconds = UnityBuiltins.parseInt(this.SetTime - (float)(UnityBuiltins.parseInt(minutes) * 60)).ToString();
+                seconds = UnityBuiltins.parseInt(this.SetTime - UnityBuiltins.parseInt(minutes) * 60).ToString();
             }
             this.displayText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("0", minutes), " : "), seconds);
         }
@@ -44,6 +44,6 @@ public class Timer : MonoBehaviour
         int hourNow = now.Hour;
         int minuteNow = now.Minute;
         int secondNow = now.Second;
-        this.timeText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)hourNow, ":"), (object)minuteNow), ":"), (object)secondNow);
+        this.timeText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(hourNow, ":"), minuteNow), ":"), secondNow);
     }
 }
