@@ -50,7 +50,5 @@ public class ArrowControl : MonoBehaviour
 	}
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -20,7 +20,5 @@ public class DeliveryPoint : MonoBehaviour
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -83,7 +83,5 @@ public class DestinationPoint : MonoBehaviour
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -119,7 +119,5 @@ public class DirtCollisionDetection : MonoBehaviour
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

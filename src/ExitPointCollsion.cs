@@ -51,7 +51,5 @@ public class ExitPointCollsion : MonoBehaviour
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -36,7 +36,5 @@ public class GameConstants
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -30,7 +30,5 @@ public class HelpColider1 : MonoBehaviour
 	}
 	
 	
-    	public void Main (){
-	}
 	
 }

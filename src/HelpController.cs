@@ -66,7 +66,5 @@ public class HelpController : MonoBehaviour
 	
 	
 	
-    	public void Main (){
-	}
 	
 }

@@ -38,7 +38,5 @@ public class MainMenuUI : MonoBehaviour
 	}
 	
 	
-    	public void Main (){
-	}
 	
 }
