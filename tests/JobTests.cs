@@ -1,4 +1,4 @@
-// The jobs of ../shared/design.md, each played from its start through the player's commands, then the
+// The game's jobs, each played from its start through the player's commands, then the
 // rules that they rest on. Each test begins with a new run: a new player, no saved prefs.
 using System;
 using System.IO;
